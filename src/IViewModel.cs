@@ -1,0 +1,7 @@
+namespace timetableWatcher_V3
+{
+    public interface IViewModel
+    {
+        bool Debug { get; set; }
+    }
+}
