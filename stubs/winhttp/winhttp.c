@@ -41,7 +41,7 @@ static const char pac_helpers[] =
     "    var re = exp.replace(/[.+^${}()|[\\]\\\\]/g, '\\\\$&').replace(/\\*/g, '.*').replace(/\\?/g, '.');\n"
     "    return new RegExp('^' + re + '$').test(str); }\n";
 
-/* Converts a zero-terminated string between encodings; the result is malloc'd and zero-terminated. */
+/* Converts inlen bytes between encodings; the result is malloc'd and zero-terminated. */
 static char *convert(const char *to, const char *from, const char *in, size_t inlen)
 {
     iconv_t cd = iconv_open(to, from);
