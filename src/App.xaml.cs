@@ -89,17 +89,22 @@ namespace timetableWatcher_V3
             {
                 log2 = File.AppendText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
             }
-            // Write to the file:
-            log2.WriteLine("AppVersion:" + mainWindow.Title);
-            log2.WriteLine("Data Time:" + DateTime.Now.ToString());
-            log2.WriteLine("Framework Version:" + Environment.Version.ToString());
-            log2.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
-            log2.WriteLine("Exception Name:" + errorMessage);
-            log2.WriteLine("Exception Name:" + e.Exception.StackTrace);
-            log2.WriteLine(exHandler.GetExceptionMessages(e.Exception, ""));
-
-            // Close the stream:
-            log2.Close();
+            try
+            {
+                // Write to the file:
+                log2.WriteLine("AppVersion:" + ViewModel.titel);
+                log2.WriteLine("Data Time:" + DateTime.Now.ToString());
+                log2.WriteLine("Framework Version:" + Environment.Version.ToString());
+                log2.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
+                log2.WriteLine("Exception Name:" + errorMessage);
+                log2.WriteLine("Exception Name:" + e.Exception.StackTrace);
+                log2.WriteLine(exHandler.GetExceptionMessages(e.Exception, ""));
+            }
+            finally
+            {
+                // Close the stream:
+                log2.Close();
+            }
 
 
             // Marking it handled keeps the app running after UI-thread exceptions; the user only
@@ -126,17 +131,22 @@ namespace timetableWatcher_V3
                 log2 = File.AppendText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
             }
 
-            // Write to the file:
-            log2.WriteLine("AppVersion:" + mainWindow.Title);
-            log2.WriteLine("Data Time:" + DateTime.Now.ToString());
-            log2.WriteLine("Framework Version:" + Environment.Version.ToString());
-            log2.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
-            log2.WriteLine("Exception Name:" + errorMessage);
-            log2.WriteLine("Exception Name:" + e.StackTrace);
-            log2.WriteLine(exHandler.GetExceptionMessages(e, ""));
-
-            // Close the stream:
-            log2.Close();
+            try
+            {
+                // Write to the file:
+                log2.WriteLine("AppVersion:" + ViewModel.titel);
+                log2.WriteLine("Data Time:" + DateTime.Now.ToString());
+                log2.WriteLine("Framework Version:" + Environment.Version.ToString());
+                log2.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
+                log2.WriteLine("Exception Name:" + errorMessage);
+                log2.WriteLine("Exception Name:" + e.StackTrace);
+                log2.WriteLine(exHandler.GetExceptionMessages(e, ""));
+            }
+            finally
+            {
+                // Close the stream:
+                log2.Close();
+            }
 
             MessageBox.Show(errorMessage, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
 

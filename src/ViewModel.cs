@@ -3,7 +3,8 @@ using System.ComponentModel.Composition;
 namespace timetableWatcher_V3
 {
     /// <summary>
-    /// The part that MainWindow imports; titel is read before Compose as the window title.
+    /// The part that MainWindow imports; titel is the window title, set before Compose, and the
+    /// AppVersion line of the crash log.
     /// </summary>
     [Export(typeof(IViewModel))]
     public class ViewModel : IViewModel

@@ -35,7 +35,7 @@ namespace timetableWatcher_V3
 
             //old
             {"GPU001.TXT.old", "timetable"},
-           { "GPU002.TXT.old", "unterricht"},
+           { "GPU002.TXT.old", "lessons"},
            { "GPU003.TXT.old", "classes"},
            { "GPU004.TXT.old", "teacher"},
            { "GPU005.TXT.old", "rooms"},

@@ -9,7 +9,7 @@ namespace timetableWatcher_V3.Tests
         public void GpudictGivesTheTypeOfCurrentAndOldExportFiles()
         {
             Assert.Equal("lessons", gpudict.GetType("GPU002.TXT"));
-            Assert.Equal("unterricht", gpudict.GetType("GPU002.TXT.old"));
+            Assert.Equal("lessons", gpudict.GetType("GPU002.TXT.old"));
             Assert.Null(gpudict.GetType("gpu002.txt"));
             Assert.Null(gpudict.GetType("GPU099.TXT"));
         }
