@@ -80,30 +80,30 @@ namespace timetableWatcher_V3
             // Both handlers write the same block to logfile.txt; the first branch creates the
             // file, the second appends to it.
             string errorMessage = string.Format("{0} Weitere Informationen finden Sie im Log-File unter %appdata%/ISVW3/logfile.txt", e.Exception.Message);
-            StreamWriter log2;
+            StreamWriter log;
             if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt"))
             {
-                log2 = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
+                log = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
             }
             else
             {
-                log2 = File.AppendText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
+                log = File.AppendText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
             }
             try
             {
                 // Write to the file:
-                log2.WriteLine("AppVersion:" + ViewModel.titel);
-                log2.WriteLine("Data Time:" + DateTime.Now.ToString());
-                log2.WriteLine("Framework Version:" + Environment.Version.ToString());
-                log2.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
-                log2.WriteLine("Exception Name:" + errorMessage);
-                log2.WriteLine("Exception Name:" + e.Exception.StackTrace);
-                log2.WriteLine(exHandler.GetExceptionMessages(e.Exception, ""));
+                log.WriteLine("AppVersion:" + ViewModel.titel);
+                log.WriteLine("Data Time:" + DateTime.Now.ToString());
+                log.WriteLine("Framework Version:" + Environment.Version.ToString());
+                log.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
+                log.WriteLine("Exception Name:" + errorMessage);
+                log.WriteLine("Exception Name:" + e.Exception.StackTrace);
+                log.WriteLine(exHandler.GetExceptionMessages(e.Exception, ""));
             }
             finally
             {
                 // Close the stream:
-                log2.Close();
+                log.Close();
             }
 
 
@@ -121,31 +121,31 @@ namespace timetableWatcher_V3
         {
             Exception e = (Exception)args.ExceptionObject;
             string errorMessage = string.Format("{0} Weitere Informationen finden Sie im Log-File unter %appdata%/ISVW3/logfile.txt", e.Message);
-            StreamWriter log2;
+            StreamWriter log;
             if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt"))
             {
-                log2 = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
+                log = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
             }
             else
             {
-                log2 = File.AppendText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
+                log = File.AppendText(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ISVW3" + @"\logfile.txt");
             }
 
             try
             {
                 // Write to the file:
-                log2.WriteLine("AppVersion:" + ViewModel.titel);
-                log2.WriteLine("Data Time:" + DateTime.Now.ToString());
-                log2.WriteLine("Framework Version:" + Environment.Version.ToString());
-                log2.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
-                log2.WriteLine("Exception Name:" + errorMessage);
-                log2.WriteLine("Exception Name:" + e.StackTrace);
-                log2.WriteLine(exHandler.GetExceptionMessages(e, ""));
+                log.WriteLine("AppVersion:" + ViewModel.titel);
+                log.WriteLine("Data Time:" + DateTime.Now.ToString());
+                log.WriteLine("Framework Version:" + Environment.Version.ToString());
+                log.WriteLine("Windows Version:" + Environment.OSVersion.ToString());
+                log.WriteLine("Exception Name:" + errorMessage);
+                log.WriteLine("Exception Name:" + e.StackTrace);
+                log.WriteLine(exHandler.GetExceptionMessages(e, ""));
             }
             finally
             {
                 // Close the stream:
-                log2.Close();
+                log.Close();
             }
 
             MessageBox.Show(errorMessage, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
