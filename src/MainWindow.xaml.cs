@@ -7,7 +7,7 @@ namespace timetableWatcher_V3
 
     public partial class MainWindow : Window
     {
-        bool test;
+        bool debug;
         private IViewModel _viewModel;
 
         public MainWindow(StartupEventArgs e)
@@ -19,11 +19,11 @@ namespace timetableWatcher_V3
             // "x--debugy" also turns debug on.
             if (e.Args.Length !=0)
             {
-                if (e.Args[0].Contains("--debug")) test = true;
+                if (e.Args[0].Contains("--debug")) debug = true;
             }
             else
             {
-               test = false;
+               debug = false;
             }
         }
 
@@ -32,9 +32,9 @@ namespace timetableWatcher_V3
         {
             get { return _viewModel; }
             // Debug is copied when MEF sets the property, which happens after the constructor has
-            // already set test.
+            // already set debug.
             set { _viewModel = value; DataContext = value;
-                _viewModel.Debug = test;
+                _viewModel.Debug = debug;
             }
         }
 
