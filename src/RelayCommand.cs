@@ -2,7 +2,6 @@ using System;
 
 namespace timetableWatcher_V3
 {
-    using System;
     using System.Windows.Input;
 
     internal class RelayCommand : ICommand
